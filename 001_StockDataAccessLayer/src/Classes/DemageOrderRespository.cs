@@ -1,7 +1,7 @@
 using Stock.DataAccessLayer.Interfaces;
 using Stock.DomainModel.Models;
 using Stock.DomainModel.ViewModel;
-using Stock.DomainModel.ViewModel.AddDamageOrder;
+using static Stock.DomainModel.ViewModel.AddDamageOrder;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,7 +1,7 @@
 using Stock.DataAccessLayer.Interfaces;
 using Stock.DomainModel.Models;
 using Stock.DomainModel.ViewModel;
-using Stock.DomainModel.ViewModel.AddMaintanace;
+using static Stock.DomainModel.ViewModel.AddMaintanace;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;

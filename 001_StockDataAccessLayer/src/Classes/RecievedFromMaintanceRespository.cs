@@ -1,8 +1,7 @@
 using Stock.DataAccessLayer.Interfaces;
-using Stock.DataContext.DataAccess;
 using Stock.DomainModel.Models;
 using Stock.DomainModel.ViewModel;
-using Stock.DomainModel.ViewModel.AddRecievedFromMaintance;
+using static Stock.DomainModel.ViewModel.AddRecievedFromMaintance;
 
 using System;
 using System.Collections.Generic;

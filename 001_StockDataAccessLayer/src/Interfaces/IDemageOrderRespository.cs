@@ -1,5 +1,5 @@
 using Stock.DomainModel.ViewModel;
-using Stock.DomainModel.ViewModel.AddDamageOrder;
+using static Stock.DomainModel.ViewModel.AddDamageOrder;
 using System;
 using System.Collections.Generic;
 using System.Linq;

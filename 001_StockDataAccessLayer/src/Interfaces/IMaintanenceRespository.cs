@@ -1,5 +1,5 @@
 using Stock.DomainModel.ViewModel;
-using Stock.DomainModel.ViewModel.AddMaintanace;
+using static Stock.DomainModel.ViewModel.AddMaintanace;
 using System;
 using System.Collections.Generic;
 using System.Linq;

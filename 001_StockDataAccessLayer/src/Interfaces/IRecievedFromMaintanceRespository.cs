@@ -1,5 +1,5 @@
 using Stock.DomainModel.ViewModel;
-using Stock.DomainModel.ViewModel.AddRecievedFromMaintance;
+using static Stock.DomainModel.ViewModel.AddRecievedFromMaintance;
 using System;
 using System.Collections.Generic;
 using System.Linq;

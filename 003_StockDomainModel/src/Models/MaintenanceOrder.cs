@@ -1,4 +1,3 @@
-using Stock.DomainModel.Interface_Resostory;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
