@@ -243,3 +243,26 @@ alter table [WareHouse].[UserExtensions] add constraint [UserExtensions_Users] f
 alter table [WareHouse].[UsersActions] add constraint [Users_Actions_Source] foreign key ([Users_UserId]) references [WareHouse].[Users]([UserId]);
 alter table [WareHouse].[UsersActions] add constraint [Users_Actions_Target] foreign key ([Actions_ActionId]) references [WareHouse].[Actions]([ActionId]);
 GO
+-- Places: a row with no parent is a place at the top; the rows under it are its floors, and the
+-- rows under a floor are its offices.
+create table [WareHouse].[Places] (
+    [PlaceId] [int] not null identity,
+    [PlaceName] [nvarchar](200) not null,
+    [ParentPlaceId] [int] null,
+    [RoomId] [int] null,
+    primary key ([PlaceId])
+);
+alter table [WareHouse].[Places] add constraint [Places_ParentPlace] foreign key ([ParentPlaceId]) references [WareHouse].[Places]([PlaceId]);
+GO
+create procedure [dbo].[GetAllPlaces]
+as
+select [PlaceId], [PlaceName], [RoomId] from [WareHouse].[Places] where [ParentPlaceId] is null;
+GO
+create procedure [dbo].[GetFloorInPlace] @PlaceId int
+as
+select [PlaceId], [PlaceName], [RoomId] from [WareHouse].[Places] where [ParentPlaceId] = @PlaceId;
+GO
+create procedure [dbo].[GetOfficeInFloor] @FloorId int
+as
+select [PlaceId], [PlaceName], [RoomId] from [WareHouse].[Places] where [ParentPlaceId] = @FloorId;
+GO
