@@ -266,3 +266,14 @@ create procedure [dbo].[GetOfficeInFloor] @FloorId int
 as
 select [PlaceId], [PlaceName], [RoomId] from [WareHouse].[Places] where [ParentPlaceId] = @FloorId;
 GO
+create procedure [dbo].[GetDamageData] @DamageId bigint
+as
+select o.[DamageOrderId], o.[DamageOrderDate], o.[DamageOrderRequestDate], o.[DamageOrderName],
+    s.[StockNameAr] as [StockFromNameAr], s.[StockNameEn] as [StockFromNameEn], i.[ItemsName],
+    l.[DamageOrderQuantity], l.[StockId_FK] as [StockIdFrom]
+from [WareHouse].[DamageOrders] o
+join [WareHouse].[DamageOrderItems] l on l.[DamageOrderId_FK] = o.[DamageOrderId]
+join [WareHouse].[Items] i on i.[ItemsId] = l.[ItemsId_FK]
+join [WareHouse].[Stocks] s on s.[StockId] = l.[StockId_FK]
+where o.[DamageOrderId] = @DamageId;
+GO

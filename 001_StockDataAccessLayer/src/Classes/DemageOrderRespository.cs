@@ -178,7 +178,7 @@ namespace Stock.DataAccessLayer.Classes
                     long DamagId = long.Parse(DamageId);
                     // Each item's quantity is added back to its store before the item row is
                     // removed.
-                    var AllDamageOrderItems = db.DamageOrderItems.AsNoTracking().Where(i => i.DamageOrderId_FK == DamagId).ToList();
+                    var AllDamageOrderItems = db.DamageOrderItems.Where(i => i.DamageOrderId_FK == DamagId).ToList();
                     foreach (var AllDamageOrderItem in AllDamageOrderItems)
                     {
                         int DamageItemId = AllDamageOrderItem.ItemsId_FK;
@@ -225,7 +225,7 @@ namespace Stock.DataAccessLayer.Classes
                 long damageid = long.Parse(DamageOrderItemsObJ.DamageId);
                 // The old items are read before any change, so the restore loop uses their saved
                 // quantities.
-                var AlldamageOrderItems = db.DamageOrderItems.AsNoTracking().Where(h => h.DamageOrderId_FK == damageid).ToList();
+                var AlldamageOrderItems = db.DamageOrderItems.Where(h => h.DamageOrderId_FK == damageid).ToList();
                 var damageOrder = db.DamageOrder.SingleOrDefault(a => a.DamageOrderId == damageid);
                 damageOrder.DamageOrderDate = DamageOrderItemsObJ.DamageOrderDate;
                 damageOrder.DamageOrderName = DamageOrderItemsObJ.DamageOrderName;
