@@ -6,7 +6,7 @@ namespace Stock.Tests
 {
     /// <summary>
     /// Warehouses and their stock, set up by the host: type 1 is the maintenance type. The store
-    /// holds 100 pumps (12 a box) and 50 valves (6 a box), the workshop 10 pumps and no valves.
+    /// holds 100 pumps (12 a box) and 50 valves (6 a box), the workshop 30 pumps and 12 valves.
     /// </summary>
     public abstract class OrderTest : DatabaseTest
     {
@@ -27,8 +27,8 @@ namespace Stock.Tests
                 var valve = db.Items.Add(new Items { ItemsCode = "00010002", ItemsName = "Valve", ItemBoxQuantity = 6, ItemCategories = category });
                 db.StockItems.Add(new StockItems { Stocks = store, Items = pump, StockItemsQuantity = 100 });
                 db.StockItems.Add(new StockItems { Stocks = store, Items = valve, StockItemsQuantity = 50 });
-                db.StockItems.Add(new StockItems { Stocks = workshop, Items = pump, StockItemsQuantity = 10 });
-                db.StockItems.Add(new StockItems { Stocks = workshop, Items = valve, StockItemsQuantity = 0 });
+                db.StockItems.Add(new StockItems { Stocks = workshop, Items = pump, StockItemsQuantity = 30 });
+                db.StockItems.Add(new StockItems { Stocks = workshop, Items = valve, StockItemsQuantity = 12 });
                 db.SaveChanges();
                 (Store, Closed, Workshop, Pump, Valve) = (store.StockId, closed.StockId, workshop.StockId, pump.ItemsId, valve.ItemsId);
             }

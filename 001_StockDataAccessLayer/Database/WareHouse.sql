@@ -277,3 +277,16 @@ join [WareHouse].[Items] i on i.[ItemsId] = l.[ItemsId_FK]
 join [WareHouse].[Stocks] s on s.[StockId] = l.[StockId_FK]
 where o.[DamageOrderId] = @DamageId;
 GO
+create procedure [dbo].[GetMaintenceData] @MaintenaceId bigint
+as
+select o.[MaintenanceOrderId], o.[MaintenanceOrderDate], o.[MaintenanceOrderiRequestDate], o.[MaintenanceOrderName],
+    f.[StockNameAr] as [StockFromNameAr], f.[StockNameEn] as [StockFromNameEn],
+    t.[StockNameAr] as [StockToNameAr], t.[StockNameEn] as [StockToNameEn], i.[ItemsName],
+    l.[MaintenanceOrderQuantity], l.[StockId_To_FK] as [StockIdTo], l.[StockId_From_FK] as [StockIdFrom]
+from [WareHouse].[MaintenanceOrders] o
+join [WareHouse].[MaintenanceOrderItems] l on l.[MaintenanceOrderId_FK] = o.[MaintenanceOrderId]
+join [WareHouse].[Items] i on i.[ItemsId] = l.[ItemsId_FK]
+join [WareHouse].[Stocks] f on f.[StockId] = l.[StockId_From_FK]
+join [WareHouse].[Stocks] t on t.[StockId] = l.[StockId_To_FK]
+where o.[MaintenanceOrderId] = @MaintenaceId;
+GO

@@ -146,9 +146,8 @@ namespace Stock.DataAccessLayer.Classes
         public IQueryable<object> StocksToObj( int StockFromId)
         {
             db.Configuration.ProxyCreationEnabled = false;
-            // The passed store id is compared with the store type, not the store id, so the list
-            // depends on which type ids match that number.
-            var stocks = db.Stocks.Where(c => c.StockIsActive == true && c.StockTypeId_FK != StockFromId);
+            // Every active store but the sending one.
+            var stocks = db.Stocks.Where(c => c.StockIsActive == true && c.StockId != StockFromId);
 
             var newData = stocks.Select(u => new
             {
@@ -198,7 +197,7 @@ namespace Stock.DataAccessLayer.Classes
             
             // An order that already has a receipt against it is refused and false is returned
             // before anything changes.
-            var check = db.RecievedFromMaintance.SingleOrDefault(i => i.MaintenanceOrderId_FK == MaintenId);
+            var check = db.RecievedFromMaintance.FirstOrDefault(i => i.MaintenanceOrderId_FK == MaintenId);
             if (check != null)
             {
                 return DeleteFlag = false;
@@ -241,9 +240,9 @@ namespace Stock.DataAccessLayer.Classes
                     }
                     catch
                     {
-                        // After a rollback the method still returns true, so the caller reads a
-                        // failed delete as success.
+                        // False means the transaction was rolled back and nothing changed.
                         dbContextTransaction.Rollback();
+                        DeleteFlag = false;
                     }
 
                 }

@@ -211,7 +211,7 @@ namespace Stock.DataAccessLayer.Classes
         public IQueryable<object> StocksToObj(int StockFromId)
         {
             db.Configuration.ProxyCreationEnabled = false;
-            var Stocks = db.Stocks.Where(c => c.StockIsActive == true && c.StockTypeId_FK != StockFromId).Select(u => new
+            var Stocks = db.Stocks.Where(c => c.StockIsActive == true && c.StockId != StockFromId).Select(u => new
             {
                 u.StockNameAr,
                 u.StockNameEn,
