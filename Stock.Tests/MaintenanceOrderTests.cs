@@ -29,11 +29,6 @@ namespace Stock.Tests
             return Get(maintenance.GetAllMaintenaceOrder(1, 10).Item1.Last(), "MaintenanceOrderId").ToString();
         }
 
-        private (int, int, int, int) Quantities()
-        {
-            return (Quantity(Workshop, Pump), Quantity(Workshop, Valve), Quantity(Store, Pump), Quantity(Store, Valve));
-        }
-
         [Fact]
         public void MaintenanceOrdersAreAddedListedEditedAndDeleted()
         {

@@ -34,6 +34,14 @@ namespace Stock.Tests
             }
         }
 
+        /// <summary>
+        /// Pumps and valves in the workshop, then in the store.
+        /// </summary>
+        protected (int, int, int, int) Quantities()
+        {
+            return (Quantity(Workshop, Pump), Quantity(Workshop, Valve), Quantity(Store, Pump), Quantity(Store, Valve));
+        }
+
         protected static int Quantity(int stock, int item)
         {
             using (var db = new Stock_Entites())

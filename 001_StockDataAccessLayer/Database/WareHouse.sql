@@ -290,3 +290,16 @@ join [WareHouse].[Stocks] f on f.[StockId] = l.[StockId_From_FK]
 join [WareHouse].[Stocks] t on t.[StockId] = l.[StockId_To_FK]
 where o.[MaintenanceOrderId] = @MaintenaceId;
 GO
+create procedure [dbo].[GetRecievedData] @RecievedId bigint
+as
+select o.[RecievedFromMaintanceId] as [RecievedOrderId], o.[RecievedFromMaintanceDate] as [RecievedOrderDate],
+    o.[RecievedFromMaintanceRequestDate] as [RecievedOrderRequestDate], o.[RecievedFromMaintanceName] as [RecievedOrderName],
+    f.[StockNameAr] as [StockFromNameAr], f.[StockNameEn] as [StockFromNameEn], i.[ItemsName],
+    l.[RecievedFromMaintanceItemsQuantity] as [RecievedOrderQuantity],
+    l.[RecievedMaintanceStockId_From_FK] as [StockIdFrom], l.[RecievedMaintanceStockId_To_FK] as [StockIdTo]
+from [WareHouse].[RecievedFromMaintances] o
+join [WareHouse].[RecievedFromMaintanceItems] l on l.[RecievedFromMaintanceId_FK] = o.[RecievedFromMaintanceId]
+join [WareHouse].[Items] i on i.[ItemsId] = l.[ItemsId_FK]
+join [WareHouse].[Stocks] f on f.[StockId] = l.[RecievedMaintanceStockId_From_FK]
+where o.[RecievedFromMaintanceId] = @RecievedId;
+GO
