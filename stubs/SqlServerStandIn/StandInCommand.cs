@@ -23,6 +23,11 @@ namespace SqlServerStandIn
         private static readonly Regex Rename = new Regex(@"^\s*EXEC(?:UTE)?\s+sp_rename\s+@objname\s*=\s*N?'(\w+)\.(\w+)\.(\w+)',\s*@newname\s*=\s*N?'(\w+)',\s*@objtype\s*=\s*N?'(\w+)'", Options);
         private static readonly Regex Top = new Regex(@"SELECT\s+TOP\s*\((\S+?)\)\s*", Options);
 
+        private static readonly Dictionary<string, string> DateParts = new Dictionary<string, string>
+        {
+            ["year"] = "%Y", ["month"] = "%m", ["day"] = "%d", ["hour"] = "%H", ["minute"] = "%M", ["second"] = "%S"
+        };
+
         private readonly SqlCommand parameters = new SqlCommand();
 
         public override string CommandText { get; set; }
@@ -65,7 +70,7 @@ namespace SqlServerStandIn
 
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
         {
-            return ToSqlite().ExecuteReader(behavior);
+            return new StandInReader(ToSqlite().ExecuteReader(behavior));
         }
 
         private SqliteCommand ToSqlite()
@@ -168,6 +173,15 @@ namespace SqlServerStandIn
                 @"alter\s+table\s+\[(\w+)\]\.\[(\w+)\]\s+add\s+(constraint\s+\[[\w.]+\]\s+foreign\s+key\s*\([^)]*\)\s*references\s+)\[\w+\]\.(\[\w+\]\s*\([^)]*\))\s*;?",
                 "PRAGMA writable_schema = ON; UPDATE [$1].sqlite_master SET sql = substr(sql, 1, length(sql) - 1) || ', $3$4)' WHERE type = 'table' AND name = '$2'; PRAGMA writable_schema = OFF;",
                 RegexOptions.IgnoreCase);
+            // DbFunctions.TruncateTime and CreateTime, and the DATEPART calls in their arguments.
+            sql = Regex.Replace(sql, @"cast\(cast\(([^()]+) as date\) as datetime2\)", "date($1)", RegexOptions.IgnoreCase);
+            const string Part = @"((?:[^()]|\([^()]*\))+)";
+            sql = Regex.Replace(sql,
+                @"convert\s*\(time,\s*convert\(varchar\(255\),\s*" + Part + @"\)\s*\+\s*':'\s*\+\s*convert\(varchar\(255\),\s*" + Part
+                    + @"\)\s*\+\s*':'\s*\+\s*str\(\s*CAST\(\s*" + Part + @"\s+AS\s+float\),\s*10,\s*7\),\s*121\)",
+                "printf('%02d:%02d:%010.7f', $1, $2, $3)", RegexOptions.IgnoreCase);
+            sql = Regex.Replace(sql, @"DATEPART\s*\(\s*(\w+)\s*,\s*([^()]+)\)",
+                m => $"CAST(strftime('{DateParts[m.Groups[1].Value.ToLowerInvariant()]}', {m.Groups[2].Value}) AS INTEGER)", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"REFERENCES\s+\[\w+\]\.(\[\w+\])", "REFERENCES $1", RegexOptions.IgnoreCase);
             for (var match = Top.Match(sql); match.Success; match = Top.Match(sql))
             {
