@@ -1,7 +1,6 @@
 // Stands in for SQL Server: a SqlClient-named connection, factory and transaction over SQLite.
 using System.Data;
 using System.Data.Common;
-using System.Data.SqlClient;
 using Microsoft.Data.Sqlite;
 
 namespace SqlServerStandIn
@@ -13,16 +12,6 @@ namespace SqlServerStandIn
         public override DbConnection CreateConnection()
         {
             return new StandInConnection();
-        }
-
-        public override DbCommand CreateCommand()
-        {
-            return new StandInCommand();
-        }
-
-        public override DbParameter CreateParameter()
-        {
-            return new SqlParameter();
         }
     }
 
