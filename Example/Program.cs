@@ -55,9 +55,17 @@ namespace Example
                     db.Database.ExecuteSqlCommand(batch);
                 }
             }
-            var configuration = (DbMigrationsConfiguration)Activator.CreateInstance(
-                typeof(Stock_Entites).Assembly.GetType("Stock.DataAccessLayer.Migrations.Configuration"), true);
-            new DbMigrator(configuration).Update();
+            Migrator().Update();
+        }
+
+        /// <summary>
+        /// A migrator with the project's internal Migrations.Configuration, made as Update-Database
+        /// makes it.
+        /// </summary>
+        public static DbMigrator Migrator()
+        {
+            return new DbMigrator((DbMigrationsConfiguration)Activator.CreateInstance(
+                typeof(Stock_Entites).Assembly.GetType("Stock.DataAccessLayer.Migrations.Configuration"), true));
         }
 
         private static void Print(string title, Tuple<IQueryable<object>, int> page)

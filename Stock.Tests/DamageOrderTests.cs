@@ -30,7 +30,7 @@ namespace Stock.Tests
         [Fact]
         public void DamageOrdersAreAddedListedEditedAndDeleted()
         {
-            Assert.Equal(new object[] { "Store" }, damages.StocksObj().AsEnumerable().Select(s => Get(s, "StockNameEn")).ToArray());
+            Assert.Equal(new[] { "Store" }, Names(damages.StocksObj()));
             Assert.Equal(Tuple.Create(true, 100), damages.AvailableQuantity(Store, 29, Pump));
 
             var id = AddOrder();

@@ -32,7 +32,7 @@ namespace Stock.Tests
         [Fact]
         public void MaintenanceOrdersAreAddedListedEditedAndDeleted()
         {
-            Assert.Equal(new object[] { "Workshop" }, maintenance.StocksFromObj().AsEnumerable().Select(s => Get(s, "StockNameEn")).ToArray());
+            Assert.Equal(new[] { "Workshop" }, Names(maintenance.StocksFromObj()));
             Assert.Equal(Tuple.Create(true, 30), maintenance.AvailableQuantity(Workshop, 17, Pump));
 
             var id = AddOrder();
@@ -95,8 +95,8 @@ namespace Stock.Tests
         [Fact]
         public void TargetsAreTheOtherActiveWarehouses()
         {
-            Assert.Equal(new object[] { "Store" }, maintenance.StocksToObj(Workshop).AsEnumerable().Select(s => Get(s, "StockNameEn")).ToArray());
-            Assert.Equal(new object[] { "Workshop" }, maintenance.StocksToObj(Store).AsEnumerable().Select(s => Get(s, "StockNameEn")).ToArray());
+            Assert.Equal(new[] { "Store" }, Names(maintenance.StocksToObj(Workshop)));
+            Assert.Equal(new[] { "Workshop" }, Names(maintenance.StocksToObj(Store)));
         }
     }
 }

@@ -1,5 +1,4 @@
 using Stock.DataAccessLayer;
-using System.Data.Entity.Migrations;
 using System.Linq;
 using Xunit;
 
@@ -10,9 +9,7 @@ namespace Stock.Tests
         [Fact]
         public void BaselineIsBroughtToTheLatestSchema()
         {
-            var configuration = (DbMigrationsConfiguration)System.Activator.CreateInstance(
-                typeof(Stock_Entites).Assembly.GetType("Stock.DataAccessLayer.Migrations.Configuration"), true);
-            var migrator = new DbMigrator(configuration);
+            var migrator = Example.Program.Migrator();
 
             Assert.Empty(migrator.GetPendingMigrations());
             Assert.Equal(2, migrator.GetDatabaseMigrations().Count());

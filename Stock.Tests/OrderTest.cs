@@ -34,6 +34,11 @@ namespace Stock.Tests
             }
         }
 
+        protected static string[] Names(IQueryable<object> stocks)
+        {
+            return stocks.AsEnumerable().Select(s => (string)Get(s, "StockNameEn")).ToArray();
+        }
+
         /// <summary>
         /// Pumps and valves in the workshop, then in the store.
         /// </summary>

@@ -44,8 +44,8 @@ namespace Stock.Tests
         [Fact]
         public void ReceiptsAreAddedListedEditedAndDeleted()
         {
-            Assert.Equal(new object[] { "Workshop" }, receipts.StocksFromObj().AsEnumerable().Select(s => Get(s, "StockNameEn")).ToArray());
-            Assert.Equal(new object[] { "Store" }, receipts.StocksToObj(Workshop).AsEnumerable().Select(s => Get(s, "StockNameEn")).ToArray());
+            Assert.Equal(new[] { "Workshop" }, Names(receipts.StocksFromObj()));
+            Assert.Equal(new[] { "Store" }, Names(receipts.StocksToObj(Workshop)));
             Assert.Equal(Tuple.Create(false, 12), receipts.AvailableQuantity(Workshop, 13, Valve));
 
             var id = AddReceipt();
