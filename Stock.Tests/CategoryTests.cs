@@ -41,7 +41,7 @@ namespace Stock.Tests
         }
 
         [Fact]
-        public void FilterFoldsAlifFormsInTheStoredName()
+        public void FilterFoldsAlifFormsInTheStoredNameAndTotalsTheMatches()
         {
             foreach (var name in new[] { "أجهزة", "إطارات", "آلات", "كتب" })
             {
@@ -52,6 +52,9 @@ namespace Stock.Tests
             {
                 Assert.Equal(stored, Get(categories.GetAllCategoryFilter(search, 10, 1).Item1.Single(), "CategoryNameAr"));
             }
+            Assert.Equal(2, categories.GetAllCategoryFilter("ات", 1, 1).Item2);
+            var all = categories.GetAllCategoryFilter(null, 10, 1);
+            Assert.Equal((4, 4), (all.Item2, all.Item1.Count()));
         }
 
         [Fact]

@@ -70,6 +70,27 @@ namespace Stock.Tests
         }
 
         [Fact]
+        public void EditWithNoLinesGivesEveryQuantityBack()
+        {
+            var id = AddOrder();
+
+            damages.UpdateDamageOrder(Order(id));
+
+            Assert.Empty(damages.GetDamageOrderDetailsOREdit(id));
+            Assert.Equal((100, 50), (Quantity(Store, Pump), Quantity(Store, Valve)));
+        }
+
+        [Fact]
+        public void FailuresReachTheCaller()
+        {
+            Assert.Throws<NullReferenceException>(() => damages.AddDamageOrder(Order(null, (Store, 999, 1, 0))));
+            Assert.Equal(0, damages.GetAllDamageOrder(1, 10).Item2);
+
+            Assert.Throws<NullReferenceException>(() => damages.UpdateDamageOrder(Order("999", (Store, Pump, 1, 0))));
+            Assert.Equal(100, Quantity(Store, Pump));
+        }
+
+        [Fact]
         public void AvailabilityComparesWithWhatTheWarehouseHolds()
         {
             Assert.Equal(Tuple.Create(true, 100), damages.AvailableQuantity(Store, 100, Pump));

@@ -47,7 +47,11 @@ namespace Stock.Tests
             Add(tools.CategoryId, "Hammer");
 
             Assert.Equal("00020001", Add(parts.CategoryId, "Bolt").ItemsCode);
-            Assert.Equal("00010002", Add(tools.CategoryId, "Saw").ItemsCode);
+            var saw = Add(tools.CategoryId, "Saw");
+            Assert.Equal("00010002", saw.ItemsCode);
+
+            items.UpdateItem(new Items { ItemsId = saw.ItemsId, CategoryId_FK = parts.CategoryId, ItemsName = "Saw", ItemBoxQuantity = 12 });
+            Assert.Equal("00020002", Add(parts.CategoryId, "Nut").ItemsCode);
         }
 
         [Fact]

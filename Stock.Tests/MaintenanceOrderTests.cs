@@ -63,6 +63,45 @@ namespace Stock.Tests
         }
 
         [Fact]
+        public void EditWithNoLinesGivesEveryQuantityBack()
+        {
+            var id = AddOrder();
+
+            maintenance.UpdateMaintenaceOrder(Order(id));
+
+            Assert.Empty(maintenance.GetMaintenaceOrderDetailsOREdit(id));
+            Assert.Equal((30, 12, 100, 50), Quantities());
+        }
+
+        [Fact]
+        public void WarehouseWithoutTheItemReceivesIt()
+        {
+            using (var db = new Stock_Entites())
+            {
+                db.StockItems.Remove(db.StockItems.Single(s => s.StockId_FK == Store && s.ItemsId_FK == Valve));
+                db.SaveChanges();
+            }
+
+            var id = AddOrder();
+            Assert.Equal((13, 8, 117, 4), Quantities());
+
+            Assert.True(maintenance.DeleteMaintenaceOrder(id));
+            Assert.Equal((30, 12, 100, 0), Quantities());
+        }
+
+        [Fact]
+        public void FailuresReachTheCaller()
+        {
+            var order = Order(null, (Pump, 1, 5));
+            order.MaintenaceDate = null;
+            Assert.Throws<InvalidOperationException>(() => maintenance.AddMaintenaceOrder(order));
+            Assert.Equal(0, maintenance.GetAllMaintenaceOrder(1, 10).Item2);
+
+            Assert.Throws<NullReferenceException>(() => maintenance.UpdateMaintenaceOrder(Order("999", (Pump, 1, 5))));
+            Assert.Equal((30, 12, 100, 50), Quantities());
+        }
+
+        [Fact]
         public void OrderWithReceiptsIsNotDeleted()
         {
             var id = AddOrder();

@@ -74,5 +74,31 @@ namespace Stock.Tests
             receipts.DeleteRecievedOrder(id);
             Assert.Equal((30, 12, 100, 50), Quantities());
         }
+
+        [Fact]
+        public void WarehouseWithoutTheItemReceivesIt()
+        {
+            using (var db = new Stock_Entites())
+            {
+                db.StockItems.Remove(db.StockItems.Single(s => s.StockId_FK == Store && s.ItemsId_FK == Valve));
+                db.SaveChanges();
+            }
+
+            var id = AddReceipt();
+            Assert.Equal((6, 5, 124, 7), Quantities());
+
+            Assert.True(receipts.DeleteRecievedOrder(id));
+            Assert.Equal((30, 12, 100, 0), Quantities());
+        }
+
+        [Fact]
+        public void FailuresReachTheCaller()
+        {
+            Assert.Throws<NullReferenceException>(() => receipts.AddRecievedOrder(Receipt(null, (999, 1, 0))));
+            Assert.Equal(0, receipts.GetAllRecievedOrder(1, 10).Item2);
+
+            Assert.Throws<NullReferenceException>(() => receipts.UpdateRecievedOrder(Receipt("999", (Pump, 1, 0))));
+            Assert.Equal((30, 12, 100, 50), Quantities());
+        }
     }
 }

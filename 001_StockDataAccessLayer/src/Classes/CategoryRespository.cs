@@ -35,26 +35,25 @@ namespace Stock.DataAccessLayer.Classes
                 int Serial = int.Parse(data.CategoryCode) + 1;
 
 
-                // Each bound picks the pad width, so 9998 becomes "9998" but 9999 falls to the
-                // next branch and becomes "09999". A Serial of 99999999 or more matches no branch
-                // and leaves Code empty.
-                if (Serial < 9999)
+                // Each bound picks the pad width, so 9999 becomes "9999" and 10000 becomes
+                // "10000". A Serial of 100000000 or more matches no branch and leaves Code empty.
+                if (Serial <= 9999)
                 {
                     Code = String.Format("{0:0000}", Serial);  
                 }
-                else if (Serial < 99999)
+                else if (Serial <= 99999)
                 {
                     Code = String.Format("{0:00000}", Serial);
                 }
-                else if (Serial < 999999)
+                else if (Serial <= 999999)
                 {
                     Code = String.Format("{0:000000}", Serial);
                 }
-                else if (Serial < 9999999)
+                else if (Serial <= 9999999)
                 {
                     Code = String.Format("{0:0000000}", Serial);
                 }
-                else if (Serial < 99999999)
+                else if (Serial <= 99999999)
                 {
                     Code = String.Format("{0:00000000}", Serial);
                 }
@@ -81,7 +80,10 @@ namespace Stock.DataAccessLayer.Classes
             bool Result = false;
 
             ItemCategories Category = db.ItemCategories.Find(CategoryId);
-            
+            if (Category == null)
+            {
+                return Result;
+            }
             db.ItemCategories.Remove(Category);
             if (db.SaveChanges() > 0)
             {
@@ -119,9 +121,9 @@ namespace Stock.DataAccessLayer.Classes
             // The rows are already materialized by ToArray; AsQueryable only wraps the in-memory
             // array.
             IQueryable<Categorydata>dataRespons = data.Select(I => I.Items).AsQueryable();
-            // The total is carried on every row of the page and read from the first, so an empty
-            // page (page past the end, or no rows) reports 0 even when categories exist.
-            int TotalRows = data.FirstOrDefault()?.TotalCount ?? 0;
+            // The total is carried on every row of the page and read from the first; an empty
+            // page (page past the end, or no rows) counts the categories on its own.
+            int TotalRows = data.FirstOrDefault()?.TotalCount ?? AllItemCategories.Count();
 
             return Tuple.Create<IQueryable<object>, int>(dataRespons, TotalRows );
         }
@@ -174,17 +176,18 @@ namespace Stock.DataAccessLayer.Classes
                I => new
                {
                    Items = I,
-                   TotalCount = AllItemCategories.Count()
+                   TotalCount = allData.Count()
                }
            ).ToArray();
 
                  dataRespons = data.Select(I => I.Items).AsQueryable();
-                 TotalRows = data.FirstOrDefault()?.TotalCount ?? 0;
+                 TotalRows = data.FirstOrDefault()?.TotalCount ?? allData.Count();
             }
 
             else
             {
-                var allData = AllItemCategories.OrderBy(x => x.CategoryId).Where(a => a.CategoryNameAr.Replace("أ", "ا").Replace("إ", "ا").Replace("آ", "ا").Replace("ي", "ى").Replace("ة", "ه").Contains(SearchText));
+                // With no search text every category matches.
+                var allData = AllItemCategories.OrderBy(x => x.CategoryId);
 
 
                 var data = (from Cat in allData
@@ -198,12 +201,12 @@ namespace Stock.DataAccessLayer.Classes
                     I => new
                     {
                         Items = I,
-                        TotalCount = AllItemCategories.Count()
+                        TotalCount = allData.Count()
                     }
                 ).ToArray();
 
                  dataRespons = data.Select(I => I.Items).AsQueryable();
-                 TotalRows = data.FirstOrDefault()?.TotalCount ?? 0;
+                 TotalRows = data.FirstOrDefault()?.TotalCount ?? allData.Count();
             }
 
 

@@ -87,9 +87,9 @@ namespace Stock.DataAccessLayer.Classes
                 }
                 catch (Exception)
                 {
-                    // The exception is not rethrown, so the caller returns normally even when
-                    // nothing was saved.
+                    // Nothing is saved, and the exception goes on to the caller.
                     DBContextTransaction.Rollback();
+                    throw;
                 }
             }
         }
@@ -120,9 +120,9 @@ namespace Stock.DataAccessLayer.Classes
             // Only the page rows go back to the caller, and the total count is returned beside
             // them.
             var result = DamageOrderTotal.Select(I => I.Items).AsQueryable();
-            // The total is read from the first row, so a page past the end returns 0 even when
-            // records exist.
-            int totalCount = DamageOrderTotal.FirstOrDefault()?.TotalCount ?? 0;
+            // The total is read from the first row; a page past the end counts the records on its
+            // own.
+            int totalCount = DamageOrderTotal.FirstOrDefault()?.TotalCount ?? AllDamageOrder.Count();
             return Tuple.Create<IQueryable<object>, int>(result, totalCount);
         }
         //Get Stocks 
@@ -246,8 +246,9 @@ namespace Stock.DataAccessLayer.Classes
                     }
                 }
                 // The old rows are removed, and every item of the order is written again from the
-                // request.
+                // request. The removal is saved first, as the request may hold no items.
                 db.DamageOrderItems.RemoveRange(AlldamageOrderItems);
+                db.SaveChanges();
                 foreach (DamageData item in DamageOrderItemsObJ.DamageDatalist)
                 {
                     int ItemsQuantity = 0;
@@ -293,9 +294,9 @@ namespace Stock.DataAccessLayer.Classes
                 }
                 catch (Exception)
                 {
-                    // The exception is not rethrown, so the caller cannot tell a rolled-back edit
-                    // from a saved one.
+                    // The edit is rolled back, and the exception goes on to the caller.
                     DBContextTransaction.Rollback();
+                    throw;
                 }
             }
         }

@@ -14,39 +14,40 @@ namespace Stock.DataAccessLayer.Classes
         public Items AddItem(Items Item)
         {
             string ItemNumber = string.Empty;
-            // The latest item is taken by highest ItemsId within the category, not by highest
-            // code, so the next number follows the most recently inserted item.
-            var lastItemCode = db.Items.OrderByDescending(a => a.ItemsId).FirstOrDefault(a=>a.CategoryId_FK==Item.CategoryId_FK);
             // Throws if the category does not exist, because FirstOrDefault returns null before
             // CategoryCode is read.
             var categoryCode = db.ItemCategories.FirstOrDefault(a => a.CategoryId == Item.CategoryId_FK).CategoryCode;
+            // The latest item is taken by highest ItemsId within the category, not by highest
+            // code, so the next number follows the most recently inserted item. An item moved in
+            // from another category keeps its old code and is passed over.
+            var lastItemCode = db.Items.OrderByDescending(a => a.ItemsId).FirstOrDefault(a=>a.CategoryId_FK==Item.CategoryId_FK && a.ItemsCode.StartsWith(categoryCode));
             if (lastItemCode != null)
             {
-                // The numeric suffix is whatever follows the category code, so every existing code
-                // in this category must start with that code followed only by digits, or int.Parse
-                // throws. Example: category "AB", last code "AB0041" gives 41 + 1 = 42.
+                // The numeric suffix is whatever follows the category code, and must be only
+                // digits, or int.Parse throws. Example: category "AB", last code "AB0041" gives
+                // 41 + 1 = 42.
                 var LasNum = int.Parse(lastItemCode.ItemsCode.Substring(categoryCode.Length))+1;
 
                 // Pads to at least four digits and widens as the number grows, e.g. 42 becomes
-                // "0042" and 12345 becomes "12345". A value of 99999999 or more matches no branch
+                // "0042" and 12345 becomes "12345". A value of 100000000 or more matches no branch
                 // and leaves the suffix empty.
-                if (LasNum < 9999)
+                if (LasNum <= 9999)
                 {
                     ItemNumber = String.Format("{0:0000}", LasNum);
                 }
-                else if (LasNum < 99999)
+                else if (LasNum <= 99999)
                 {
                     ItemNumber = String.Format("{0:00000}", LasNum);
                 }
-                else if (LasNum < 999999)
+                else if (LasNum <= 999999)
                 {
                     ItemNumber = String.Format("{0:000000}", LasNum);
                 }
-                else if (LasNum < 9999999)
+                else if (LasNum <= 9999999)
                 {
                     ItemNumber = String.Format("{0:0000000}", LasNum);
                 }
-                else if (LasNum < 99999999)
+                else if (LasNum <= 99999999)
                 {
                     ItemNumber = String.Format("{0:00000000}", LasNum);
                 }
@@ -79,12 +80,11 @@ namespace Stock.DataAccessLayer.Classes
             Items deletedItem = db.Items.Find(ItemId);
 
 
-            // Items referenced by stock entries are never removed; the method then returns false
-            // without touching the database.
+            // Items referenced by stock entries, and ids that no item has, are never removed; the
+            // method then returns false without touching the database.
             bool checkChild = db.StockItems.Any(o => o.ItemsId_FK == ItemId);
-            if (checkChild == false)
+            if (checkChild == false && deletedItem != null)
             {
-                // If no item has this id, deletedItem is null and Remove throws.
                 db.Items.Remove(deletedItem);
                 if (db.SaveChanges() > 0)
                 {
@@ -128,7 +128,7 @@ namespace Stock.DataAccessLayer.Classes
 
 
             var lstofitem = items.Select(I => I.Items).AsQueryable();
-            var totalCount = items.FirstOrDefault()?.TotalCount ?? 0;
+            var totalCount = items.FirstOrDefault()?.TotalCount ?? AllItems.Count();
             return Tuple.Create<IQueryable<object>, int>(lstofitem, totalCount);
         }
 
@@ -184,7 +184,7 @@ namespace Stock.DataAccessLayer.Classes
             }).ToArray();
 
             var lstofitem = Itemsresult.Select(I => I.Items).AsQueryable();
-            var totalCount = Itemsresult.FirstOrDefault()?.TotalCount ?? 0;
+            var totalCount = Itemsresult.FirstOrDefault()?.TotalCount ?? AllItems.Count(a => a.CategoryId_FK == CatId);
             return Tuple.Create<IQueryable<object>, int>(lstofitem, totalCount);
         }
     }

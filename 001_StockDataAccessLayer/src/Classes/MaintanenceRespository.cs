@@ -64,8 +64,8 @@ namespace Stock.DataAccessLayer.Classes
                         db.MaintenanceOrderItems.Add(maintenanceItems);
                         //Remove items From Mainetnace Stock
                         var currentItemInFirstStock = db.StockItems.FirstOrDefault(a => a.ItemsId_FK == maintenanceItems.ItemsId_FK && a.StockId_FK == maintenanceItems.StockId_From_FK);
-                        // A store with no row for this item is left untouched, so the order is
-                        // still saved but only one side, or neither, changes.
+                        // A sending store with no row for this item is left untouched; a receiving
+                        // store with no row gets one below.
                         if (currentItemInFirstStock != null)
                         {
                             int itemsQuantity = currentItemInFirstStock.StockItemsQuantity;
@@ -82,6 +82,10 @@ namespace Stock.DataAccessLayer.Classes
                             itemsQuantity = itemsQuantity + maintenanceItems.MaintenanceOrderQuantity;
                             currentItemInLastrStock.StockItemsQuantity = itemsQuantity;
                         }
+                        else
+                        {
+                            db.StockItems.Add(new StockItems { ItemsId_FK = maintenanceItems.ItemsId_FK, StockId_FK = maintenanceItems.StockId_To_FK, StockItemsQuantity = maintenanceItems.MaintenanceOrderQuantity });
+                        }
 
                         // Each line is saved inside the open transaction, so a failure on a later
                         // line rolls back the order header and every earlier line.
@@ -91,9 +95,9 @@ namespace Stock.DataAccessLayer.Classes
                 }
                 catch (Exception)
                 {
-                    // The exception is swallowed after rollback, so the caller cannot tell a
-                    // failed save from a successful one.
+                    // The save is rolled back and the exception goes on to the caller.
                     dbContextTransaction.Rollback();
+                    throw;
                 }
             }
         }
@@ -105,8 +109,8 @@ namespace Stock.DataAccessLayer.Classes
             db.Configuration.ProxyCreationEnabled = false;
             var AllMaintenanceOrder = db.MaintenanceOrder;
             // The per-row TotalCount is the size of the whole table, not of the page, so it is
-            // read from the first row; an empty page (pageNumber past the end) gives a count of 0
-            // rather than the real total. Page 1 skips 0 rows; page 3 with 10 rows skips 20.
+            // read from the first row; an empty page (pageNumber past the end) counts the orders
+            // on its own. Page 1 skips 0 rows; page 3 with 10 rows skips 20.
             var alldata = AllMaintenanceOrder.OrderBy(x => x.MaintenanceOrderId).Select(Order => new Maintenancedata
             {
                 MaintenanceOrderId=Order.MaintenanceOrderId,
@@ -116,7 +120,7 @@ namespace Stock.DataAccessLayer.Classes
 
             }).Select(X => new { Items = X, TotalCount = AllMaintenanceOrder.Count() }).Skip(pageRowCount * (pageNumber - 1)).Take(pageRowCount).ToArray();
             var records = alldata.Select(x => x.Items).AsQueryable();
-            var TotalCount = alldata.FirstOrDefault()?.TotalCount ?? 0;
+            var TotalCount = alldata.FirstOrDefault()?.TotalCount ?? AllMaintenanceOrder.Count();
 
             return Tuple.Create<IQueryable<object>, int>(records, TotalCount);
 
@@ -285,11 +289,10 @@ namespace Stock.DataAccessLayer.Classes
                         qtyTo = qtyTo - itemQty;
                         db.StockItems.SingleOrDefault(a => a.ItemsId_FK == MaintenaceItemId && a.StockId_FK == Maintenaceto).StockItemsQuantity = qtyTo;
 
-                        // Removals are saved together with the first new line; if the new list is
-                        // empty, they are never saved and the commit keeps the old lines and
-                        // quantities.
                         db.MaintenanceOrderItems.Remove(item);
                     }
+                    // The removals and reversals are saved before the new lines, which may be none.
+                    db.SaveChanges();
                     foreach (var item in MaintenanceOrderItemsObJ.value)
                     {
                         int maintenanceOrderQuantity = 0;
@@ -330,6 +333,10 @@ namespace Stock.DataAccessLayer.Classes
                             itemsQuantity = itemsQuantity + maintenanceItemsAddNew.MaintenanceOrderQuantity;
                             currentItemInLastrStock.StockItemsQuantity = itemsQuantity;
                         }
+                        else
+                        {
+                            db.StockItems.Add(new StockItems { ItemsId_FK = maintenanceItemsAddNew.ItemsId_FK, StockId_FK = maintenanceItemsAddNew.StockId_To_FK, StockItemsQuantity = maintenanceItemsAddNew.MaintenanceOrderQuantity });
+                        }
 
                         // Stock quantities are changed before the new line is added, but both go
                         // in the same SaveChanges, so their order does not matter.
@@ -341,9 +348,9 @@ namespace Stock.DataAccessLayer.Classes
                 }
                 catch
                 {
-                    // As in the add path, a failure is only rolled back and not reported to the
-                    // caller.
+                    // As in the add path, a failure is rolled back and goes on to the caller.
                     dbContextTransaction.Rollback();
+                    throw;
                 }
             }
         }

@@ -87,8 +87,8 @@ namespace Stock.DataAccessLayer.Classes
                         StockItems StockItemFrom = db.StockItems.
                                   FirstOrDefault(a => a.ItemsId_FK == RecievedItems.ItemsId_FK
                                   && a.StockId_FK == RecievedItems.RecievedMaintanceStockId_From_FK);
-                        // A store with no row for this item is left as it is, so one side of the
-                        // move can apply without the other.
+                        // A From store with no row for this item is left as it is; a To store with
+                        // no row gets one below.
                         if (StockItemFrom != null)
                         {
                             int Quantityfrom = StockItemFrom.StockItemsQuantity;
@@ -107,6 +107,10 @@ namespace Stock.DataAccessLayer.Classes
                             QuantityTo += RecievedItems.RecievedFromMaintanceItemsQuantity;
                             StockItemTo.StockItemsQuantity = QuantityTo;
                         }
+                        else
+                        {
+                            db.StockItems.Add(new StockItems { ItemsId_FK = RecievedItems.ItemsId_FK, StockId_FK = RecievedItems.RecievedMaintanceStockId_To_FK, StockItemsQuantity = RecievedItems.RecievedFromMaintanceItemsQuantity });
+                        }
 
                         // Each line is saved inside the open transaction, so an exception on a
                         // later line still undoes the earlier ones and the header.
@@ -117,9 +121,10 @@ namespace Stock.DataAccessLayer.Classes
                 }
                 catch (Exception)
                 {
-                    // The rollback undoes every save since BeginTransaction. The exception is not
-                    // rethrown, so the caller gets no sign that the save failed.
+                    // The rollback undoes every save since BeginTransaction, and the exception goes
+                    // on to the caller.
                     trans.Rollback();
+                    throw;
                 }
             }
         }
@@ -156,8 +161,8 @@ namespace Stock.DataAccessLayer.Classes
 
             var recievedata = RecievedOrders.Select(I => I.Items).AsQueryable();
 
-            // A page with no rows has no count to read, so the total falls back to 0.
-            int TotalCount = RecievedOrders.FirstOrDefault()?.TotalCount ?? 0;
+            // A page with no rows has no count to read, so the headers are counted on their own.
+            int TotalCount = RecievedOrders.FirstOrDefault()?.TotalCount ?? AllRecievedFromMaintance.Count();
 
             return Tuple.Create((IQueryable<object>)recievedata, TotalCount);
         }
@@ -426,9 +431,10 @@ namespace Stock.DataAccessLayer.Classes
                 }
                 catch (Exception)
                 {
-                    // Any exception undoes the header change, the undone moves and the new lines.
-                    // The exception is not rethrown, so the caller is not told.
+                    // Any exception undoes the header change, the undone moves and the new lines,
+                    // and goes on to the caller.
                     trans.Rollback();
+                    throw;
                 }
             }
         }
