@@ -76,11 +76,7 @@ namespace Stock.Tests
         [Fact]
         public void WarehouseWithoutTheItemReceivesIt()
         {
-            using (var db = new Stock_Entites())
-            {
-                db.StockItems.Remove(db.StockItems.Single(s => s.StockId_FK == Store && s.ItemsId_FK == Valve));
-                db.SaveChanges();
-            }
+            RemoveStock(Store, Valve);
 
             var id = AddOrder();
             Assert.Equal((13, 8, 117, 4), Quantities());
@@ -121,11 +117,7 @@ namespace Stock.Tests
         public void FailedDeleteReturnsFalse()
         {
             var id = AddOrder();
-            using (var db = new Stock_Entites())
-            {
-                db.StockItems.Remove(db.StockItems.Single(s => s.StockId_FK == Store && s.ItemsId_FK == Valve));
-                db.SaveChanges();
-            }
+            RemoveStock(Store, Valve);
 
             Assert.False(maintenance.DeleteMaintenaceOrder(id));
             Assert.Equal(1, maintenance.GetAllMaintenaceOrder(1, 10).Item2);

@@ -47,6 +47,15 @@ namespace Stock.Tests
             return (Quantity(Workshop, Pump), Quantity(Workshop, Valve), Quantity(Store, Pump), Quantity(Store, Valve));
         }
 
+        protected static void RemoveStock(int stock, int item)
+        {
+            using (var db = new Stock_Entites())
+            {
+                db.StockItems.Remove(db.StockItems.Single(s => s.StockId_FK == stock && s.ItemsId_FK == item));
+                db.SaveChanges();
+            }
+        }
+
         protected static int Quantity(int stock, int item)
         {
             using (var db = new Stock_Entites())

@@ -78,11 +78,7 @@ namespace Stock.Tests
         [Fact]
         public void WarehouseWithoutTheItemReceivesIt()
         {
-            using (var db = new Stock_Entites())
-            {
-                db.StockItems.Remove(db.StockItems.Single(s => s.StockId_FK == Store && s.ItemsId_FK == Valve));
-                db.SaveChanges();
-            }
+            RemoveStock(Store, Valve);
 
             var id = AddReceipt();
             Assert.Equal((6, 5, 124, 7), Quantities());
