@@ -169,7 +169,7 @@ namespace Stock.DataAccessLayer.Classes
         //Delete Damage order
         public bool DeleteDamageOrder(string DamageId)
         {
-            bool Damageorder = true;
+            bool DeleteFlag = true;
             using (var DBContextTransaction = db.Database.BeginTransaction())
             {
                 try
@@ -197,8 +197,8 @@ namespace Stock.DataAccessLayer.Classes
                     }
                     // The order row is removed only after all its items, so no item still points
                     // at it.
-                    var AllDamageOrder = db.DamageOrder.SingleOrDefault(f => f.DamageOrderId == DamagId);
-                    db.DamageOrder.Remove(AllDamageOrder);
+                    var damageOrder = db.DamageOrder.SingleOrDefault(f => f.DamageOrderId == DamagId);
+                    db.DamageOrder.Remove(damageOrder);
                     db.SaveChanges();
                     DBContextTransaction.Commit();
                 }
@@ -207,10 +207,10 @@ namespace Stock.DataAccessLayer.Classes
                     DBContextTransaction.Rollback();
                     // False means the transaction was rolled back, so no stock or order row
                     // changed.
-                    Damageorder = false;
+                    DeleteFlag = false;
                 }
             }
-            return Damageorder;
+            return DeleteFlag;
         }
         //Update
         public void UpdateDamageOrder(DamageDataList DamageOrderItemsObJ)

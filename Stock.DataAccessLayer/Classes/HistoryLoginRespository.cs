@@ -31,7 +31,7 @@ namespace Stock.DataAccessLayer.Classes
             // Paging happens before grouping, so a page holds PageSize sign-ins, not PageSize
             // days; one day can be split across two pages. PageIndex counts from 1: page 3 of size
             // 10 skips 20 rows.
-            var prod = list
+            var historyByDay = list
                  .Skip(PageSize * (PageIndex - 1))
                  .Take(PageSize)
                  .GroupBy(a => a.Logindate)
@@ -49,7 +49,7 @@ namespace Stock.DataAccessLayer.Classes
                          Logintime = m.Logintime
                      }),
                  }).OrderByDescending(e => e.Date);
-            return prod;
+            return historyByDay;
         }
 
         public void savehistory(string browserName, string devicename, string OSName,int userid)

@@ -136,10 +136,10 @@ namespace Stock.DataAccessLayer.Classes
         public object GetItemEdit(int ItemId)
         {
 
-            var Data1 = db.Items.Where(a => a.ItemsId == ItemId).Select(Item => new { CategoryId_FK = Item.CategoryId_FK, CategoryNameAr = Item.ItemCategories.CategoryNameAr, CategoryNameEn = Item.ItemCategories.CategoryNameEn, ItemCode= Item.ItemsCode, ItemId=Item.ItemsId, ItemName=Item.ItemsName, ItemSpecification= Item.ItemSpecification, ItemBoxQuantity=Item.ItemBoxQuantity, ItemNote= Item.ItemNote});
+            var itemEdit = db.Items.Where(a => a.ItemsId == ItemId).Select(Item => new { CategoryId_FK = Item.CategoryId_FK, CategoryNameAr = Item.ItemCategories.CategoryNameAr, CategoryNameEn = Item.ItemCategories.CategoryNameEn, ItemCode= Item.ItemsCode, ItemId=Item.ItemsId, ItemName=Item.ItemsName, ItemSpecification= Item.ItemSpecification, ItemBoxQuantity=Item.ItemBoxQuantity, ItemNote= Item.ItemNote});
 
 
-            return Data1;
+            return itemEdit;
         }
 
         public Items UpdateItem(Items Item)

@@ -45,10 +45,10 @@ namespace Stock.DataAccessLayer.Classes
                             // Total quantity in single units: boxes times the item's box size plus
                             // loose units. With a box size of 12, 3 boxes and 5 units give 41;
                             // with no boxes the loose units are taken as they are.
-                            int BoxCount = db.Items.SingleOrDefault(a => a.ItemsId == item.ItemsId_FK).ItemBoxQuantity;
+                            int BoxSize = db.Items.SingleOrDefault(a => a.ItemsId == item.ItemsId_FK).ItemBoxQuantity;
                             if (item.maintenanceOrderQuantityNumber != 0)
-                            { maintenanceOrderQuantity = BoxCount * (item.maintenanceOrderQuantityBox) + (int)item.maintenanceOrderQuantityNumber; }
-                            else { maintenanceOrderQuantity = BoxCount * item.maintenanceOrderQuantityBox; }
+                            { maintenanceOrderQuantity = BoxSize * (item.maintenanceOrderQuantityBox) + (int)item.maintenanceOrderQuantityNumber; }
+                            else { maintenanceOrderQuantity = BoxSize * item.maintenanceOrderQuantityBox; }
 
                         }
 
@@ -302,10 +302,10 @@ namespace Stock.DataAccessLayer.Classes
                         }
                         else
                         {
-                            int BoxCount = db.Items.SingleOrDefault(a => a.ItemsId == item.ItemsId_FK).ItemBoxQuantity;
+                            int BoxSize = db.Items.SingleOrDefault(a => a.ItemsId == item.ItemsId_FK).ItemBoxQuantity;
                             if (item.maintenanceOrderQuantityNumber != 0)
-                            { maintenanceOrderQuantity = BoxCount * (item.maintenanceOrderQuantityBox) + (int)item.maintenanceOrderQuantityNumber; }
-                            else { maintenanceOrderQuantity = BoxCount * item.maintenanceOrderQuantityBox; }
+                            { maintenanceOrderQuantity = BoxSize * (item.maintenanceOrderQuantityBox) + (int)item.maintenanceOrderQuantityNumber; }
+                            else { maintenanceOrderQuantity = BoxSize * item.maintenanceOrderQuantityBox; }
 
                         }
 

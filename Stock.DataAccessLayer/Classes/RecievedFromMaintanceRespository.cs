@@ -58,18 +58,18 @@ namespace Stock.DataAccessLayer.Classes
                         {
                             // This throws if the item id is unknown; the exception rolls back the
                             // whole return.
-                            int ItemQuantityFromDB = db.Items.SingleOrDefault(a => a.ItemsId == item.ItemsId_FK).ItemBoxQuantity;
+                            int BoxSize = db.Items.SingleOrDefault(a => a.ItemsId == item.ItemsId_FK).ItemBoxQuantity;
                             if (item.RecievedFromMaintanceItemsQuantityNumber != 0)
                             {
                                 // For example, a box size of 12 with 3 boxes and 5 loose units
                                 // gives 12 * 3 + 5 = 41.
-                                ItemQuantityAfterChange = ItemQuantityFromDB * item.RecievedFromMaintanceItemsQuantityBox + item.RecievedFromMaintanceItemsQuantityNumber;
+                                ItemQuantityAfterChange = BoxSize * item.RecievedFromMaintanceItemsQuantityBox + item.RecievedFromMaintanceItemsQuantityNumber;
                             }
                             else
                             {
                                 // For example, a box size of 12 with 3 boxes and no loose units
                                 // gives 36.
-                                ItemQuantityAfterChange = ItemQuantityFromDB * item.RecievedFromMaintanceItemsQuantityBox;
+                                ItemQuantityAfterChange = BoxSize * item.RecievedFromMaintanceItemsQuantityBox;
                             }
                         }
                         RecievedFromMaintanceItems RecievedItems = new RecievedFromMaintanceItems()
@@ -142,9 +142,9 @@ namespace Stock.DataAccessLayer.Classes
 
             // Entity Framework needs an ordering before Skip, and ascending id lists the oldest
             // first.
-            var OrdersOutOrderByRecent = AllRecievedFromMaintance.OrderBy(x => x.RecievedFromMaintanceId);
+            var OrdersOldestFirst = AllRecievedFromMaintance.OrderBy(x => x.RecievedFromMaintanceId);
 
-            var RecievedOrders = OrdersOutOrderByRecent.Select
+            var RecievedOrders = OrdersOldestFirst.Select
             (Recieve => new
             {
                 Items = new Recievedata
@@ -386,14 +386,14 @@ namespace Stock.DataAccessLayer.Classes
                         }
                         else
                         {
-                            int ItemQuantityFromDB = db.Items.SingleOrDefault(a => a.ItemsId == item.ItemsId_FK).ItemBoxQuantity;
+                            int BoxSize = db.Items.SingleOrDefault(a => a.ItemsId == item.ItemsId_FK).ItemBoxQuantity;
                             if (item.RecievedFromMaintanceItemsQuantityNumber != 0)
                             {
-                                ItemQuantityAfterChange = ItemQuantityFromDB * item.RecievedFromMaintanceItemsQuantityBox + item.RecievedFromMaintanceItemsQuantityNumber;
+                                ItemQuantityAfterChange = BoxSize * item.RecievedFromMaintanceItemsQuantityBox + item.RecievedFromMaintanceItemsQuantityNumber;
                             }
                             else
                             {
-                                ItemQuantityAfterChange = ItemQuantityFromDB * item.RecievedFromMaintanceItemsQuantityBox;
+                                ItemQuantityAfterChange = BoxSize * item.RecievedFromMaintanceItemsQuantityBox;
                             }
                         }
 

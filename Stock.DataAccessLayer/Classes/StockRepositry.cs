@@ -98,12 +98,12 @@ namespace Stock.DataAccessLayer.Classes
                 return Tuple.Create(Findstatus, message);
             }
             // Only the source warehouse of maintenance orders is checked.
-            var Damagefound = db.MaintenanceOrderItems.Where(n => n.StockId_From_FK == StockId).ToList();
-            if (Damagefound.Count > 0)
+            var MaintenanceFound = db.MaintenanceOrderItems.Where(n => n.StockId_From_FK == StockId).ToList();
+            if (MaintenanceFound.Count > 0)
             {
-                var Damagestatus = false;
+                var Maintenancestatus = false;
                 message = "لا يمكن مسحه هذا المخزن يوجد فى مخزن الصيانة يجب مسحهم أولا";
-                return Tuple.Create(Damagestatus, message);
+                return Tuple.Create(Maintenancestatus, message);
             }
             // Only returns whose source is this warehouse block deletion.
             var RecievedFound = db.RecievedFromMaintanceItems.Where(n => n.RecievedMaintanceStockId_From_FK == StockId).ToList();
@@ -121,12 +121,12 @@ namespace Stock.DataAccessLayer.Classes
                 return Tuple.Create(StockEmpstatus, message);
             }
             // Only transfers out of this warehouse are checked here.
-            var Trantemp = db.TransformPermission.Where(n => n.StockId_From_FK == StockId).ToList();
-            if (Trantemp.Count > 0)
+            var TransformFound = db.TransformPermission.Where(n => n.StockId_From_FK == StockId).ToList();
+            if (TransformFound.Count > 0)
             {
-                var Trantempvar = false;
+                var Transformstatus = false;
                 message = "لا يمكن مسحه هذا المخزن يوجد به أذن تحويل يجب مسحهم أولا";
-                return Tuple.Create(Trantempvar, message);
+                return Tuple.Create(Transformstatus, message);
             }
             // Reached only after all five checks find nothing; an unknown id makes Remove fail on
             // null.
