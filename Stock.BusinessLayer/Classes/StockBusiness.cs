@@ -17,17 +17,17 @@ namespace Stock.BusinessLayer.Classes
         /// <summary>
         /// Returns a query, so filtering applied by the caller runs when it is enumerated.
         /// </summary>
-        public IQueryable<DomainModel.Models.Stocks> GetAllStocks()
+        public IQueryable<Stocks> GetAllStocks()
         {
             return StockRes.GetAllStocks();
         }
 
-        public DomainModel.Models.Stocks AddStock(DomainModel.Models.Stocks Stock)
+        public Stocks AddStock(Stocks Stock)
         {
             return StockRes.AddStock(Stock);
         }
 
-        public DomainModel.Models.Stocks GetStockById(int StockId)
+        public Stocks GetStockById(int StockId)
         {
            return StockRes.GetStockById(StockId);
         }
@@ -58,7 +58,7 @@ namespace Stock.BusinessLayer.Classes
             return StockRes.DeleteStock(StockId);
         }
 
-        public DomainModel.Models.Stocks UpdateStock(Stocks Stock)
+        public Stocks UpdateStock(Stocks Stock)
         {
             return StockRes.UpdateStock(Stock);
         }

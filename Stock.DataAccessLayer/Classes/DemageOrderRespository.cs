@@ -286,9 +286,7 @@ namespace Stock.DataAccessLayer.Classes
                         StockLocal.StockItemsQuantity = ItemsQuantityInStock;
                     }
                     db.DamageOrderItems.Add(DamageItemsNew);
-                    {
-                        db.SaveChanges();
-                    }
+                    db.SaveChanges();
                 }
                 DBContextTransaction.Commit();
                 }

@@ -26,7 +26,7 @@ namespace Stock.DataAccessLayer.Classes
                 UserID = m.UserID,
                 Logindate = DbFunctions.TruncateTime(m.Login),
                 Login = m.Login,
-                Logintime = DbFunctions.CreateTime((int?)m.Login.Hour, (int?)m.Login.Minute, (double?)m.Login.Second)
+                Logintime = DbFunctions.CreateTime(m.Login.Hour, m.Login.Minute, m.Login.Second)
             }).Where(a => a.UserID == UserId).OrderByDescending(e => e.Login);
             // Paging happens before grouping, so a page holds PageSize sign-ins, not PageSize
             // days; one day can be split across two pages. PageIndex counts from 1: page 3 of size
@@ -56,7 +56,7 @@ namespace Stock.DataAccessLayer.Classes
         {
             HistoryLogin login = new HistoryLogin();
             // Local server time, so day grouping follows the server's time zone.
-            login.Login = System.DateTime.Now;
+            login.Login = DateTime.Now;
             login.DeviceName = devicename;
             login.BrowserName = browserName;
             login.OSName = OSName;

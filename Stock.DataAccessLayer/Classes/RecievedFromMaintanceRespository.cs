@@ -29,7 +29,7 @@ namespace Stock.DataAccessLayer.Classes
             {
                 try
                 {
-                    RecievedFromMaintance RecievedOrderObj = new DomainModel.Models.RecievedFromMaintance();
+                    RecievedFromMaintance RecievedOrderObj = new RecievedFromMaintance();
 
                     RecievedOrderObj.RecievedFromMaintanceRequestDate = DateTime.Now;
                     RecievedOrderObj.RecievedFromMaintanceDate = RecievedOrderItemsObJ.RecievedFromMaintanceDate;

@@ -135,7 +135,7 @@ namespace Stock.DataAccessLayer.Classes
             db.SaveChanges();
             var status = true;
             message = "تم المسح بنجاح";
-            return Tuple.Create(status, message); ;
+            return Tuple.Create(status, message);
         }
     }
 }
