@@ -29,8 +29,7 @@ namespace Stock.BusinessLayer.Classes
         }
 
         /// <summary>
-        /// The tuple pairs the queried rows with an int, presumably the total count used for
-        /// paging.
+        /// The tuple pairs the rows of one page with the total count used for paging.
         /// </summary>
         public Tuple<IQueryable<object>, int> GetAllCategory(int pageNumber, int pageRowCount)
         {

@@ -5,7 +5,7 @@ using System.Linq;
 namespace Stock.BusinessLayer.Interfaces
 {
     /// <summary>
-    /// Category contract; paged reads return rows paired with an int.
+    /// Category contract; paged reads return rows paired with the total count.
     /// </summary>
     public interface ICategoryBusiness
     {

@@ -14,7 +14,7 @@ namespace Stock.BusinessLayer.Interfaces
         Tuple<IQueryable<object>, int> GetAllDamageOrder(int pageNumber, int pageRowCount);
         IQueryable<object> StocksObj();
         /// <summary>
-        /// Returns a pair of a bool and an int for a source stock, quantity and item.
+        /// Returns whether the source stock holds the quantity of the item, and what it holds.
         /// </summary>
         Tuple<bool, int> AvailableQuantity(int StockFromId, int Quantity, int ItemId);
         IList<DamageDataVM> GetDamageOrderDetailsOREdit(string DamageId);

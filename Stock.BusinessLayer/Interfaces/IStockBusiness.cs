@@ -23,7 +23,7 @@ namespace Stock.BusinessLayer.Interfaces
         IQueryable<PlacesVM> GetOfficeInFloor(int FloorId);
 
         /// <summary>
-        /// Delete gives a flag together with a string.
+        /// Delete gives a flag together with the message to show.
         /// </summary>
         Tuple<bool, string> DeleteStock(int StockId);
 

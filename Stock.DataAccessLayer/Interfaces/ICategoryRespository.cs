@@ -7,8 +7,8 @@ namespace Stock.DataAccessLayer.Interfaces
     public interface ICategoryRespository
     {
         /// <summary>
-        /// The int in the tuple accompanies one page of results, given a page number and a row
-        /// count per page.
+        /// The int in the tuple is the total count beside one page of results, given a page
+        /// number and a row count per page.
         /// </summary>
         Tuple<IQueryable<Object>, int> GetAllCategory(int pageNumber, int pageRowCount);
         ItemCategories AddCategory(ItemCategories Category);

@@ -16,7 +16,7 @@ namespace Stock.DataAccessLayer.Interfaces
         IQueryable<Object> StocksObj();
         /// <summary>
         /// The bool tells whether the given quantity of the item is available in the source
-        /// warehouse; the int accompanies that answer.
+        /// warehouse; the int is the quantity that warehouse holds.
         /// </summary>
         Tuple<bool, int> AvailableQuantity(int StockFromId, int Quantity, int ItemId);
         /// <summary>

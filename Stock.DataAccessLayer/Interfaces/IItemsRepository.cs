@@ -5,7 +5,7 @@ using System.Linq;
 namespace Stock.DataAccessLayer.Interfaces
 {
     /// <summary>
-    /// Listings return untyped objects with an int beside the page.
+    /// Listings return untyped objects with the total count beside the page.
     /// </summary>
     public interface IItemsRepository
     {

@@ -20,7 +20,7 @@ namespace Stock.DataAccessLayer.Interfaces
         IQueryable<Object> StocksToObj(int StockFromId);
         /// <summary>
         /// Reports whether the source warehouse holds enough of the item for the order, along with
-        /// an int value.
+        /// the quantity it holds.
         /// </summary>
         Tuple<bool, int> AvailableQuantity(int StockFromId, int Quantity,int ItemId);
         IList<MaintenaceDataVM> GetMaintenaceOrderDetailsOREdit(string MaintenaceId);
